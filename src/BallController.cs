@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class BallController : MonoBehaviour {
-	private Joystick MoveTouchPad; //перемещение джойстика для левого стика
-	private Joystick RotateTouchPad; //перемещение джойстика для правого стика
+	private Joystick MoveTouchPad; //перемещение джойстика для правого стика
+	private Joystick RotateTouchPad; //перемещение джойстика для левого стика
 	public static float to_forward = 0.0f;
 	public static float to_right = 0.0f;
 	public static bool isAndroidMode = true;
@@ -15,6 +15,10 @@ public class BallController : MonoBehaviour {
 	public Transform target;
 	public static float y = 0.0f;
 
+	void Awake () { //находим джойстики уровня
+		RotateTouchPad = GameObject.Find("LeftJoystick").GetComponent<Joystick>();
+		MoveTouchPad = GameObject.Find("RightJoystick").GetComponent<Joystick>();
+	}
 	
 	/// <summary>
 	/// Runs every frame; input is read and forces are applied only while Menu.gameMode is true, so
@@ -56,7 +60,7 @@ public class BallController : MonoBehaviour {
 
 			//логика вращения камеры
 			if (isAndroidMode) { //Если вращать на устройстве
-					// Camera drag from the right stick applies for userjoy 1 and 2; userjoy 0 and
+					// Camera drag from the left stick applies for userjoy 1 and 2; userjoy 0 and
 					// 3 instead change x and y from touch deltas in Menu.OnGUI.
 					if (Menu.userjoy > 0) { //Вычисляем углы поворота камеры при использовании touch или джойстика
 						x += RotateTouchPad.position.x;

@@ -302,6 +302,7 @@ public class Menu : MonoBehaviour {
 			if (menuMode == "main"){
 				if (GUI.Button(new Rect(centerX - Mathf.Round(btn_width/2), YPlace(1, 6), btn_width, btn_height), translate("Start Game","Старт игры"))){
 					// Always restarts from scene 0, unlike Resume or the level list.
+					PlayerPrefs.SetInt("Level",0);
 					Application.LoadLevel(0);
 					gameMode = true;
 				}

@@ -34,15 +34,21 @@ namespace UnityEngine {
 				if (wait != null && (wait.seconds -= Time.deltaTime) > 0) continue;
 				if (!routines[i].MoveNext()) routines.RemoveAt(i);
 			}
-			GUI.Begin();
-			foreach (MonoBehaviour b in behaviours) Send(b, "OnGUI");
-			Input.keysDown.Clear();
+			// A click is an event of its own: OnGUI takes it in one pass, then draws in another.
+			if (Input.mouseButtonDown) OnGUI(behaviours);
 			Input.mouseButtonDown = false;
+			OnGUI(behaviours);
+			Input.keysDown.Clear();
 			if (Application.pendingLevel >= 0) {
 				int level = Application.pendingLevel;
 				Application.pendingLevel = -1;
 				Load(level);
 			}
+		}
+
+		static void OnGUI(List<MonoBehaviour> behaviours) {
+			GUI.Begin();
+			foreach (MonoBehaviour b in behaviours) Send(b, "OnGUI");
 		}
 
 		// No gravity and no drag: force / mass speeds a body up, and its collider's position entering

@@ -57,7 +57,6 @@ static class Play {
 	public static void Resume(int joytype = 0) {
 		Begin(0, joytype);
 		Click("Resume Game");
-		Frames(1);
 	}
 
 	public static void Toward(Vector3 expected, Vector3 actual) {

@@ -6,6 +6,13 @@ using Xunit;
 public class BallControlTests {
 	static Vector3 Velocity() => GameObject.Find("Player").rigidbody.velocity;
 
+	// A drag of 10 px a frame outside the arrows turns the camera 0.15° a pixel.
+	static void DragTurnsTheCamera(float y) {
+		Play.Touch(100, y, 10, 0);
+		Play.Frames(10);
+		Assert.Equal(195, BallController.x, 3);
+	}
+
 	[Fact]
 	public void TouchArrowsRollTheBallAndADragTurnsTheCamera() {
 		Play.Resume(0);
@@ -13,9 +20,7 @@ public class BallControlTests {
 		Play.Frames(10);
 		Play.Toward(new Vector3(0, 0, -1), Velocity());
 		Input.touches.Clear();
-		Play.Touch(100, 100, 10, 0);
-		Play.Frames(10);
-		Assert.Equal(195, BallController.x, 3);
+		DragTurnsTheCamera(100);
 	}
 
 	[Fact]
@@ -44,9 +49,7 @@ public class BallControlTests {
 		Input.acceleration = new Vector3(0.5f, 0, -1);
 		Play.Frames(10);
 		Play.Toward(new Vector3(-0.707f, 0, -0.707f), Velocity());
-		Play.Touch(100, 400, 10, 0);
-		Play.Frames(10);
-		Assert.Equal(195, BallController.x, 3);
+		DragTurnsTheCamera(400);
 	}
 
 	[Fact]

@@ -5,8 +5,6 @@ using UnityEngine;
 using Xunit;
 
 public class MenuTests {
-	static Rect RectOf(string text) => GUI.drawn.First(c => c.text == text).rect;
-
 	[Fact]
 	public void MainMenuButtonsLeadToTheirScreens() {
 		Play.Begin(2);
@@ -83,7 +81,7 @@ public class MenuTests {
 		Play.Click("Options");
 		Play.Click("Arrows Settings");
 		Assert.Equal(4, GUI.drawn.Count(c => c.kind == "texture"));
-		Rect slider = RectOf("80 of 40..146");
+		Rect slider = Play.RectOf("80 of 40..146");
 		Input.mousePosition = new Vector3(slider.x + slider.width * 3 / 4, Screen.height - slider.center.y, 0);
 		Input.mouseButtonDown = true;
 		Play.Frames(1);
@@ -116,7 +114,7 @@ public class MenuTests {
 		Play.Begin();
 		Screen.height = 300;
 		Play.Frames(35);
-		Rect exit = RectOf("Exit");
+		Rect exit = Play.RectOf("Exit");
 		Assert.True(exit.y + exit.height <= Screen.height);
 		Play.Click("Resume Game");
 		Screen.width = 300;

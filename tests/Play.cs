@@ -40,9 +40,11 @@ static class Play {
 
 	public static bool Drawn(string text) => GUI.drawn.Any(c => c.text == text);
 
+	public static Rect RectOf(string text) => GUI.drawn.First(c => c.text == text).rect;
+
 	// Clicks the centre of the control drawn with this text in the last frame.
 	public static void Click(string text) {
-		Vector2 centre = GUI.drawn.First(c => c.text == text).rect.center;
+		Vector2 centre = RectOf(text).center;
 		Input.mousePosition = new Vector3(centre.x, Screen.height - centre.y, 0);
 		Input.mouseButtonDown = true;
 		Frames(1);

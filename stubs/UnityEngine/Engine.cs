@@ -28,7 +28,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in behaviours) if (!b.started) { b.started = true; Send(b, "Start"); }
 			Physics();
 			foreach (MonoBehaviour b in behaviours) Send(b, "Update");
-			// Newest first, so a routine may end itself or start another on the way.
+			// Newest first: an older routine resumes after the newer ones, and one may end or start another.
 			for (int i = routines.Count - 1; i >= 0; i--) {
 				WaitForSeconds wait = routines[i].Current as WaitForSeconds;
 				if (wait != null && (wait.seconds -= Time.deltaTime) > 0) continue;

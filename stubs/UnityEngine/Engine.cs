@@ -54,7 +54,8 @@ namespace UnityEngine {
 		// No gravity and no drag: force / mass speeds a body up, and its collider's position entering
 		// a trigger box calls OnTriggerEnter on the trigger's object.
 		static void Physics() {
-			foreach (GameObject o in objects.ToList()) {
+			List<GameObject> level = objects.ToList();
+			foreach (GameObject o in level) {
 				Rigidbody body = o.rigidbody;
 				if (body == null) continue;
 				body.velocity += body.force / body.mass * Time.deltaTime;
@@ -62,7 +63,7 @@ namespace UnityEngine {
 				o.transform.position += body.velocity * Time.deltaTime;
 				Collider collider = o.GetComponent<Collider>();
 				if (collider == null) continue;
-				foreach (GameObject t in objects.ToList()) {
+				foreach (GameObject t in level) {
 					Collider box = t.GetComponent<Collider>();
 					if (box == null || !box.isTrigger) continue;
 					if (!box.Holds(o.transform.position)) collider.inside.Remove(box);

@@ -218,7 +218,7 @@ public class Menu : MonoBehaviour {
 			joy_tol = (int)GUI.HorizontalSlider(
 				new Rect(centerX - Mathf.Round(btn_width/2) + 10, YPlace(2, 6) + Mathf.Round(btn_height/2),
 				btn_width - 20, Mathf.Round(btn_height/2)),
-				(float)joy_tol, 40.0F, joy_maxtol);
+				joy_tol, 40.0F, joy_maxtol);
 			if (GUI.Button(new Rect(centerX - Mathf.Round(btn_width/2), YPlace(3, 6), btn_width, btn_height), translate("Reset Arrows","Сбросить настройки"))) { //Расчет по умочанию значений, для размещения джойстиков
 				PlayerPrefs.SetInt("joy_tol", 0);
 				if (Screen.width > Screen.height) joy_tol = (int)Mathf.Round(Screen.height/6); else joy_tol = (int)Mathf.Round(Screen.width/6);
@@ -257,8 +257,7 @@ public class Menu : MonoBehaviour {
 					GUI.DrawTexture(joy_left, tx_left);
 
 
-					int i = Input.touchCount;
-					for (i = 0; i < Input.touchCount; ++i) {
+					for (int i = 0; i < Input.touchCount; ++i) {
 						Touch touch = Input.GetTouch(i);
 						
 						// Touch Y counts from the bottom, GUI Y from the top, so Y is flipped
@@ -283,15 +282,11 @@ public class Menu : MonoBehaviour {
 					}
 				}
 				if (userjoy == 3){ //Считывание показаний вращения камеры в режиме g-sensor
-					int i = Input.touchCount;
-					for (i = 0; i < Input.touchCount; ++i) {
+					for (int i = 0; i < Input.touchCount; ++i) {
 						Touch touch = Input.GetTouch(i);
-						
-						Vector2 guiPos = new Vector2(touch.position.x,
-							Screen.height - touch.position.y);
-							BallController.x += touch.deltaPosition.x * 0.15f;
-							BallController.y -= touch.deltaPosition.y * 0.15f;
-						}
+						BallController.x += touch.deltaPosition.x * 0.15f;
+						BallController.y -= touch.deltaPosition.y * 0.15f;
+					}
 				}
 			}
 		}else{ 
